@@ -1,0 +1,34 @@
+using System;
+using Newtonsoft.Json;
+using System.Diagnostics.Tracing;
+using Ixvevo.Bridge.Client.SDKs.FileSystemSDK.Enums;
+using Ixvevo.Bridge.Client.Utils;
+using Ixvevo.Bridge.Logging;
+
+
+
+namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK.JsonObjects
+{
+	/// <summary>
+	/// Request for reading a text file; the constructor throws on a null or empty path.
+	/// </summary>
+	public sealed class ReadTextFileRequest
+	{
+		public ReadTextFileRequest(string inPath)
+		{
+			// This name is the one logged with the exception, whatever this class is called.
+			const string methodName = "CheckPathExistsRequest";
+			var utilHelper = new UtilHelper(SystemInformationEventSource.Log, FileSystemServiceErrors.ErrorMessages);
+
+			if (string.IsNullOrEmpty(inPath)) {
+				var exc = new ArgumentNullException(nameof(Path));
+				throw utilHelper.GenerateException(methodName, exc.Message, exc, hpHsaError: 0, severity: EventLevel.Warning);
+			}
+
+			Path = inPath;
+		}
+
+		[JsonProperty(PropertyName = "path")]
+		public string Path { get; set; }
+	}
+}
