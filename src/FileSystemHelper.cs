@@ -97,7 +97,7 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK
 
             // Make the Rpc call to the service.
             bool result = await RpcClientUtil.RunCustomCapabilityCommandAsync<bool>(client, utilHelper, logger, FileSystemServiceName, jsonString,
-                (uint)FileSystemServices.FS_CheckPathExists).ConfigureAwait(false);
+                (uint)FileSystemCommands.CheckPathExist).ConfigureAwait(false);
 
             // The request constructor throws before any call is made when the path is null or
             // empty, so an invalid path never reaches the service.
@@ -119,7 +119,7 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK
 
             // Make the Rpc call to the service.
             contents = await RpcClientUtil.RunCustomCapabilityCommandAsync<string>(client, utilHelper, logger, FileSystemServiceName, jsonString,
-                (uint)FileSystemServices.FS_ReadTextFile).ConfigureAwait(false);
+                (uint)FileSystemCommands.ReadTextFile).ConfigureAwait(false);
 
             // Whatever the service sends back as a string is returned unchanged, including an
             // empty string for an empty file.
@@ -142,7 +142,7 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK
 
             // Make the Rpc call to the service.
             bool result = await RpcClientUtil.RunCustomCapabilityCommandAsync<bool>(client, utilHelper, logger, FileSystemServiceName, jsonString,
-                (uint)FileSystemServices.FS_WriteTextFile).ConfigureAwait(false);
+                (uint)FileSystemCommands.WriteTextFile).ConfigureAwait(false);
 
             // With the default arguments the file is written as UTF8 and any existing contents are
             // replaced.
@@ -164,7 +164,7 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK
             // listing goes.
             string jsonString = JsonConvert.SerializeObject(new EnumerateDirectoryRequest(path, doRecursiveSearch));
             jResult = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, FileSystemServiceName, jsonString,
-                (uint)FileSystemServices.FS_EnumerateDirectory).ConfigureAwait(false);
+                (uint)FileSystemCommands.EnumerateDirectory).ConfigureAwait(false);
 
             // If the service replies with a null token, this line throws rather than returning an
             // empty result.
@@ -183,7 +183,7 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK
 
             // Make the Rpc call to the service.
             bool result = await RpcClientUtil.RunCustomCapabilityCommandAsync<bool>(client, utilHelper, logger, FileSystemServiceName, jsonString,
-                (uint)FileSystemServices.FS_CreateFolder).ConfigureAwait(false);
+                (uint)FileSystemCommands.CreateFolder).ConfigureAwait(false);
 
             // The service decides whether creating a folder that already exists counts as success.
             return result;
@@ -202,7 +202,7 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK
 
             // Make the Rpc call to the service.
             bool result = await RpcClientUtil.RunCustomCapabilityCommandAsync<bool>(client, utilHelper, logger, FileSystemServiceName, jsonString,
-                (uint)FileSystemServices.FS_CopyDirectory).ConfigureAwait(false);
+                (uint)FileSystemCommands.CopyDirectory).ConfigureAwait(false);
 
             // Both paths must be non-empty or the request constructor throws before the call is
             // made.
@@ -222,7 +222,7 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK
 
             // Make the Rpc call to the service.
             bool result = await RpcClientUtil.RunCustomCapabilityCommandAsync<bool>(client, utilHelper, logger, FileSystemServiceName, jsonString,
-                (uint)FileSystemServices.FS_CopyFile).ConfigureAwait(false);
+                (uint)FileSystemCommands.Copyfile).ConfigureAwait(false);
 
             // The copy directory request is reused because a file copy needs the same two fields;
             // only the service code sent differs.
@@ -242,7 +242,7 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK
 
             string jsonString = JsonConvert.SerializeObject(new GetFileSystemObjectRequest(path));
             jResult = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, FileSystemServiceName, jsonString,
-                (uint)FileSystemServices.FS_GetFileSystemObject).ConfigureAwait(false);
+                (uint)FileSystemCommands.GetFileSystemObject).ConfigureAwait(false);
 
             // A null reply from the service throws here instead of giving a null result.
             return jResult.ToObject<FileSystemObjectResult>();
@@ -260,7 +260,7 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK
 
             // Make the Rpc call to the service.
             bool result = await RpcClientUtil.RunCustomCapabilityCommandAsync<bool>(client, utilHelper, logger, FileSystemServiceName, jsonString,
-                (uint)FileSystemServices.FS_DeleteFileSystemObject).ConfigureAwait(false);
+                (uint)FileSystemCommands.DeleteFileSystemObject).ConfigureAwait(false);
 
             // When the flag is true the parent object is removed as well, so callers should pass
             // it only when that is intended.

@@ -16,8 +16,7 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK.JsonObjects
 	{
 		public ReadTextFileRequest(string inPath)
 		{
-			// This name is the one logged with the exception, whatever this class is called.
-			const string methodName = "CheckPathExistsRequest";
+			const string methodName = nameof(ReadTextFileRequest);
 			var utilHelper = new UtilHelper(SystemInformationEventSource.Log, FileSystemServiceErrors.ErrorMessages);
 
 			if (string.IsNullOrEmpty(inPath)) {

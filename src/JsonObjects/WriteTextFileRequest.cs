@@ -18,7 +18,7 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK.JsonObjects
 		/// </summary>
 		public WriteTextFileRequest(string inPath, string inWriteContents, TextEncodings inEncoding = TextEncodings.UTF8, WriteMode inWriteMode = WriteMode.OverWrite)
 		{
-			const string methodName = "CheckPathExistsRequest";
+			const string methodName = nameof(WriteTextFileRequest);
 			var utilHelper = new UtilHelper(SystemInformationEventSource.Log, FileSystemServiceErrors.ErrorMessages);
 
 			if (string.IsNullOrEmpty(inPath)) {
