@@ -175,9 +175,10 @@ namespace FileSystemService
                     {
                         Directory.Delete(path, true);
                     }
-                    if ((bool)request[Constants.deleteParentObject] && Parent(path) != null)
+                    string parent = Parent(path);
+                    if ((bool)request[Constants.deleteParentObject] && parent != null)
                     {
-                        Directory.Delete(Parent(path), true);
+                        Directory.Delete(parent, true);
                     }
                     return (HpHsaSuccess, true);
                 default:
