@@ -34,10 +34,10 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK.JsonObjects
 		/// Private fields still serialize because JsonProperty marks them, giving "path" and
 		/// "deleteParentObject".
 		/// </summary>
-		[JsonProperty(PropertyName="path")]
+		[JsonProperty(PropertyName=Constants.PathJsonName)]
 		private string Path;
 
-		[JsonProperty(PropertyName = "deleteParentObject")]
+		[JsonProperty(PropertyName = Constants.deleteParentObject)]
 		private bool deleteParentObject;
 	}
 }

@@ -31,10 +31,10 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK.JsonObjects
 		/// <summary>
 		/// This private field is serialized only through its JsonProperty attribute.
 		/// </summary>
-		[JsonProperty(PropertyName = "doRecursiveSearch")]
+		[JsonProperty(PropertyName = Constants.doRecursiveSearch)]
 		private bool doRecursiveSearch;
 
-		[JsonProperty(PropertyName = "path")]
+		[JsonProperty(PropertyName = Constants.PathJsonName)]
 		public string Path { get; set; }
 	}
 }

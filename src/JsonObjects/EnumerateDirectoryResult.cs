@@ -11,16 +11,16 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK.JsonObjects
 	{
 		public EnumerateDirectoryResult() { }
 
-		[JsonProperty(PropertyName = "path")]
+		[JsonProperty(PropertyName = Constants.PathJsonName)]
 		public string Path { get; set; }
 
-		[JsonProperty(PropertyName = "isDirectory")]
+		[JsonProperty(PropertyName = Constants.isDirectory)]
 		public bool IsDirectory { get; set; }
 
 		/// <summary>
 		/// It stays null when the reply has no "foundSubItems".
 		/// </summary>
-		[JsonProperty(PropertyName = "foundSubItems")]
+		[JsonProperty(PropertyName = Constants.foundSubItems)]
 		public List<EnumerateDirectoryResult> FoundSubItems { get; set; }
 	}
 }

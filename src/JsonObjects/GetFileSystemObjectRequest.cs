@@ -32,7 +32,7 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK.JsonObjects
 		/// The private field is serialized as "path" through JsonProperty and has no other
 		/// accessor.
 		/// </summary>
-		[JsonProperty(PropertyName="path")]
+		[JsonProperty(PropertyName=Constants.PathJsonName)]
 		private string Path;
 	}
 }

@@ -27,7 +27,7 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK.JsonObjects
 			Path = inPath;
 		}
 
-		[JsonProperty(PropertyName = "path")]
+		[JsonProperty(PropertyName = Constants.PathJsonName)]
 		public string Path { get; set; }
 	}
 }

@@ -38,20 +38,20 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK.JsonObjects
 			WriteMode = inWriteMode;
 		}
 
-		[JsonProperty(PropertyName = "path")]
+		[JsonProperty(PropertyName = Constants.PathJsonName)]
 		public string Path { get; set; }
 
-		[JsonProperty(PropertyName = "writeContents")]
+		[JsonProperty(PropertyName = Constants.WriteContentsJsonName)]
 		public string WriteContents { get; set; }
 
 		/// <summary>
 		/// The enum is serialized as its number, such as 2 for UTF8, because no string converter is
 		/// set.
 		/// </summary>
-		[JsonProperty(PropertyName = "encoding")]
+		[JsonProperty(PropertyName = Constants.EncodingJsonName)]
 		public TextEncodings Encoding { get; set; }
 
-		[JsonProperty(PropertyName = "writeMode")]
+		[JsonProperty(PropertyName = Constants.WriteModeJsonName)]
 		public WriteMode WriteMode { get; set; }
 	}
 }
