@@ -111,14 +111,11 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK
         /// <returns>The contents of the text file.</returns>
         public static async Task<string> ReadTextFileAsync(string path)
         {
-            // This initial value is always replaced by the reply from the service.
-            string contents = string.Empty;
-
             // Serialize the request into json.
             string jsonString = JsonConvert.SerializeObject(new ReadTextFileRequest(path));
 
             // Make the Rpc call to the service.
-            contents = await RpcClientUtil.RunCustomCapabilityCommandAsync<string>(client, utilHelper, logger, FileSystemServiceName, jsonString,
+            string contents = await RpcClientUtil.RunCustomCapabilityCommandAsync<string>(client, utilHelper, logger, FileSystemServiceName, jsonString,
                 (uint)FileSystemCommands.ReadTextFile).ConfigureAwait(false);
 
             // Whatever the service sends back as a string is returned unchanged, including an
@@ -156,14 +153,10 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK
         /// <param name="doRecursiveSearch">true to search recursively through child system objects, false otherwise.</param>
         public static async Task<EnumerateDirectoryResult> EnumerateDirectory(string path, bool doRecursiveSearch)
         {
-            // The reply is taken as a raw token first so it can be mapped onto the result type
-            // after the call returns.
-            JToken jResult = null;
-
             // The recursive flag is sent in the request, so the service decides how deep the
             // listing goes.
             string jsonString = JsonConvert.SerializeObject(new EnumerateDirectoryRequest(path, doRecursiveSearch));
-            jResult = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, FileSystemServiceName, jsonString,
+            JToken jResult = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, FileSystemServiceName, jsonString,
                 (uint)FileSystemCommands.EnumerateDirectory).ConfigureAwait(false);
 
             // If the service replies with a null token, this line throws rather than returning an
@@ -236,12 +229,8 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK
         /// <returns>The file system object results.</returns>
         public static async Task<FileSystemObjectResult> GetFileSystemObjectAsync(string path)
         {
-            // As with the directory listing, the raw token is kept until the call completes and is
-            // then converted.
-            JToken jResult = null;
-
             string jsonString = JsonConvert.SerializeObject(new GetFileSystemObjectRequest(path));
-            jResult = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, FileSystemServiceName, jsonString,
+            JToken jResult = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, FileSystemServiceName, jsonString,
                 (uint)FileSystemCommands.GetFileSystemObject).ConfigureAwait(false);
 
             // A null reply from the service throws here instead of giving a null result.
