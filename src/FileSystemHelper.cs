@@ -215,7 +215,7 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK
 
             // Make the Rpc call to the service.
             bool result = await RpcClientUtil.RunCustomCapabilityCommandAsync<bool>(client, utilHelper, logger, FileSystemServiceName, jsonString,
-                (uint)FileSystemCommands.Copyfile).ConfigureAwait(false);
+                (uint)FileSystemCommands.CopyFile).ConfigureAwait(false);
 
             // The copy directory request is reused because a file copy needs the same two fields;
             // only the service code sent differs.

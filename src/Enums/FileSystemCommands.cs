@@ -13,6 +13,6 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK.Enums
 		GetFileSystemObject = (0x01 << 6),
 		CreateFolder = (0x01<<7),
 		DeleteFileSystemObject = (0x01<<8),
-		Copyfile = (0x01<<9)
+		CopyFile = (0x01<<9)
 	}
 }

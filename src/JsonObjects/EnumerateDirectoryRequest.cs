@@ -14,7 +14,7 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK.JsonObjects
 		/// The path must be non-empty; the recursion flag has no check and goes out as
 		/// "doRecursiveSearch".
 		/// </summary>
-		public EnumerateDirectoryRequest(string inPath, bool indoRecursiveSearch)
+		public EnumerateDirectoryRequest(string inPath, bool inDoRecursiveSearch)
 		{
 			const string methodName = nameof(EnumerateDirectoryRequest);
 			var utilHelper = new UtilHelper(SystemInformationEventSource.Log, FileSystemServiceErrors.ErrorMessages);
@@ -25,7 +25,7 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK.JsonObjects
 			}
 
 			Path = inPath;
-			doRecursiveSearch = indoRecursiveSearch;
+			doRecursiveSearch = inDoRecursiveSearch;
 		}
 
 		/// <summary>
