@@ -39,7 +39,7 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK.Tests
             return Path.Combine(folder, name);
         }
 
-        #region Jobs
+        #region Calls
 
         [Fact]
         public async Task CheckPathExistsTellsWhetherThePathIsThere()
@@ -153,9 +153,9 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK.Tests
             Assert.True(await FileSystemHelper.CheckPathExistsAsync(folder));
         }
 
-        #endregion Jobs
+        #endregion Calls
 
-        #region Rules
+        #region Modes and failures
 
         [Fact]
         public async Task WriteTextFileReplacesOrAppendsByWriteMode()
@@ -220,6 +220,6 @@ namespace Ixvevo.Bridge.Client.SDKs.FileSystemSDK.Tests
             }
         }
 
-        #endregion Rules
+        #endregion Modes and failures
     }
 }
